@@ -78,7 +78,7 @@ namespace PRS
 				// out of the buffer, so later ReadTo calls start clean.
 				port.Write(((char)27).ToString());
 				Thread.Sleep(200);
-				port.ReadExisting();
+				ReadExisting();
 
 				return true;
 			}
@@ -108,13 +108,22 @@ namespace PRS
 			}
 		}
 
+		/// <summary>
+		/// Mono's SerialPort.ReadExisting waits ReadTimeout and throws when nothing is waiting;
+		/// this one returns "" then, as .NET's does.
+		/// </summary>
+		string ReadExisting()
+		{
+			return port.BytesToRead > 0 ? port.ReadExisting() : "";
+		}
+
 		void Write(string String)
 		{
 			// The 500 ms pause and the discard drop late output from the previous command, so the
 			// next ReadTo sees only the reply to this one. ReadError is cleared here, so it
 			// reflects only reads after the latest write.
 			Thread.Sleep(500);
-			port.ReadExisting();
+			ReadExisting();
 			port.Write(String);
 			ReadError = false;
 		}
@@ -131,7 +140,7 @@ namespace PRS
 			{
 				port.Write(((char)27).ToString());
 				Thread.Sleep(200);
-				Buffer = port.ReadExisting();
+				Buffer = ReadExisting();
 				if(Buffer.Contains("GSM"))
 					return true;
 			}
@@ -144,7 +153,7 @@ namespace PRS
 		{
 			if(DeviceSupported())
 			{
-				port.ReadExisting();
+				ReadExisting();
 				progressBar.Value = 0;
 
 				#region EMail
@@ -367,7 +376,10 @@ namespace PRS
 				tbAPNHostname.Text = konfiguration.APNHostname;
 				tbAPNBenutzername.Text = konfiguration.APNBenutzer;
 				tbAPNPasswort.Text = konfiguration.APNPasswort;
-				cbProvider.SelectedItem = konfiguration.APNProvider;
+				// Mono's ComboBox clears the selection for an item not in the list (such as the
+				// empty provider after "no gateway"); .NET's keeps it.
+				if(cbProvider.Items.Contains(konfiguration.APNProvider))
+					cbProvider.SelectedItem = konfiguration.APNProvider;
 			}
 			else
 			{

@@ -19,6 +19,7 @@ namespace PRS
         private BackgroundWorker bWAuslesen;
         private ToolStripMenuItem einstellungenToolStripMenuItem;
         private ToolStripMenuItem infoToolStripMenuItem;
+        private ToolStripMenuItem programmBeendenToolStripMenuItem;
         private MenuStrip menuStrip;
         private MyUserSettings mus;
         bool logEnable;//Enable ErrorLog
@@ -75,7 +76,7 @@ namespace PRS
         {
             if (SelectedComPortIsAvailable())
             {
-                TerminalForm terminalForm = new TerminalForm(cbComPorts.SelectedItem.ToString());
+                TerminalForm terminalForm = new TerminalForm(cbComPorts.SelectedItem.ToString(), logEnable);
                 terminalForm.ShowDialog();
             }
         }
@@ -181,6 +182,7 @@ namespace PRS
             this.menuPRGTerminal = new ToolStripMenuItem();
             this.menuEmailKonfiguration = new ToolStripMenuItem();
             this.ansagenrecorderToolStripMenuItem = new ToolStripMenuItem();
+            this.programmBeendenToolStripMenuItem = new ToolStripMenuItem();
             this.bWAuslesen = new BackgroundWorker();
             this.cbComPorts = new ComboBox();
             this.errorProviderComPort = new ErrorProvider(this.components);
@@ -215,7 +217,8 @@ namespace PRS
                 this.menuFirmwareUpdate,
                 this.menuPRGTerminal,
                 this.menuEmailKonfiguration,
-                this.ansagenrecorderToolStripMenuItem});
+                this.ansagenrecorderToolStripMenuItem,
+                this.programmBeendenToolStripMenuItem});
             this.einstellungenToolStripMenuItem.Font = new Font("Microsoft Sans Serif", 14.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
             this.einstellungenToolStripMenuItem.Image = ((Image)(resources.GetObject("einstellungenToolStripMenuItem.Image")));
             this.einstellungenToolStripMenuItem.Name = "einstellungenToolStripMenuItem";
@@ -258,6 +261,13 @@ namespace PRS
             this.ansagenrecorderToolStripMenuItem.Size = new Size(230, 22);
             this.ansagenrecorderToolStripMenuItem.Text = "Ansagenrecorder für NRT";
             this.ansagenrecorderToolStripMenuItem.Click += new EventHandler(this.AnsagenrecorderToolStripMenuItemClick);
+            // 
+            // programmBeendenToolStripMenuItem
+            // 
+            this.programmBeendenToolStripMenuItem.Name = "programmBeendenToolStripMenuItem";
+            this.programmBeendenToolStripMenuItem.Size = new Size(230, 22);
+            this.programmBeendenToolStripMenuItem.Text = "Programm beenden";
+            this.programmBeendenToolStripMenuItem.Click += new EventHandler(this.ProgrammBeendenToolStripMenuItemClick);
             // 
             // cbComPorts
             // 

@@ -1,0 +1,113 @@
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using NAudio.Wave;
+using Xunit;
+
+namespace PRS.Tests
+{
+    public class RecorderFormTests
+    {
+        static string MakeWav(string name, int bytes)
+        {
+            string path = Path.Combine(Path.GetTempPath(), name);
+            using (WaveFileWriter writer = new WaveFileWriter(path, new WaveFormat(8000, 8, 1)))
+            {
+                writer.Write(Enumerable.Range(0, bytes).Select(i => (byte)i).ToArray(), 0, bytes);
+            }
+            return path;
+        }
+
+        [Fact]
+        public void UploadLeavesTheAudioDataInTheDevice()
+        {
+            string wav = MakeWav("ansage_upload.wav", 1000);
+            string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "nrt_upload")).FullName;
+            string stored = Path.Combine(folder, "identifikation.raw");
+            File.Delete(stored);
+            using (Device device = new Device("nrt", "/dev/ttyUSB27", "--dir " + folder))
+            {
+                Ui.Run(() =>
+                {
+                    RecorderForm form = new RecorderForm(device.Port);
+                    form.Show();
+                    Ui.Get<TextBox>(form, "tbAnsageIdentifikation").Text = wav;
+                    Ui.Get<Button>(form, "btnAnsageUpload").PerformClick();
+                    Ui.PumpUntil(() => Ui.Dialogs.Count > 0 && File.Exists(stored), 20);
+                    Assert.True(Ui.Get<Button>(form, "btnAufbauUpload").Enabled);
+                    form.Close();
+                });
+            }
+            Assert.Equal(new[] { "Es wurden 1000 Bytes erfolgreich übertragen!" }, Ui.Dialogs);
+            using (WaveFileReader reader = new WaveFileReader(wav))
+            {
+                byte[] audio = new byte[reader.Length];
+                reader.Read(audio, 0, audio.Length);
+                Assert.Equal(audio, File.ReadAllBytes(stored));
+            }
+        }
+
+        [Fact]
+        public void RecordingStopsAtItsTimeAndPlaysToItsEnd()
+        {
+            string wav = Path.Combine(Path.GetTempPath(), "aufnahme_test");
+            using (Device device = new Device("nrt", "/dev/ttyUSB28"))
+            {
+                Ui.Run(() =>
+                {
+                    RecorderForm form = new RecorderForm(device.Port);
+                    form.Show();
+                    Button record = Ui.Get<Button>(form, "btnAufbauAufnahme");
+                    Button play = Ui.Get<Button>(form, "btnAufbauWiedergabe");
+                    Assert.False(record.Enabled);
+                    Ui.Get<CheckBox>(form, "cbAufnahmeFreischalten").Checked = true;
+                    Ui.Get<TextBox>(form, "tbAnsageAufbau").Text = wav;
+                    record.PerformClick();
+                    Assert.Equal("00:05", record.Text);
+                    Assert.False(play.Enabled);
+                    Ui.PumpUntil(() => record.Text == "Aufnahme", 10);
+
+                    play.PerformClick();
+                    Assert.Equal("Stopp", play.Text);
+                    Assert.False(record.Enabled);
+                    Ui.PumpUntil(() => play.Text == "Wiedergabe", 10);
+                    Assert.True(record.Enabled);
+                    form.Close();
+                });
+            }
+            using (WaveFileReader reader = new WaveFileReader(wav + ".wav"))
+            {
+                Assert.Equal(new WaveFormat(8000, 8, 1), reader.WaveFormat);
+                Assert.InRange(reader.Length, 30000, 48000);
+            }
+        }
+
+        [Fact]
+        public void EmptyNameMissingFileAndFullMemoryAreMet()
+        {
+            string wav = MakeWav("ansage_voll.wav", 1000);
+            string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "nrt_voll")).FullName;
+            File.Delete(Path.Combine(folder, "stoerung.raw"));
+            using (Device device = new Device("nrt", "/dev/ttyUSB29", "--dir " + folder + " --capacity 100"))
+            {
+                Ui.Run(() =>
+                {
+                    RecorderForm form = new RecorderForm(device.Port);
+                    form.Show();
+                    Ui.Get<TextBox>(form, "tbAnsageAufbau").Text = "";
+                    Ui.Get<Button>(form, "btnAufbauUpload").PerformClick();
+                    Ui.Get<TextBox>(form, "tbAnsageIdentifikation").Text = "fehlt.wav";
+                    Ui.Get<Button>(form, "btnAnsageWiedergabe").PerformClick();
+                    Ui.Get<TextBox>(form, "tbAnsageStoerung").Text = wav;
+                    Ui.Get<Button>(form, "btnStoerungUpload").PerformClick();
+                    Ui.PumpUntil(() => Ui.Dialogs.Count == 3, 20);
+                    form.Close();
+                });
+                System.Threading.Thread.Sleep(1500);
+            }
+            // The device refuses the first chunk: the count covers only what was sent before.
+            Assert.Equal(new[] { "Es muß eine Audioaufnahme ausgewählt sein!", "Die angegebene Datei wurde nicht im Programmverzeichnis gefunden!", "Es wurden 256 Bytes erfolgreich übertragen!" }, Ui.Dialogs);
+            Assert.False(File.Exists(Path.Combine(folder, "stoerung.raw")));
+        }
+    }
+}
