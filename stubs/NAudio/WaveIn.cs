@@ -8,6 +8,7 @@ namespace NAudio.Wave
     public class WaveIn : IDisposable
     {
         private readonly Timer timer = new Timer();
+        private DateTime recorded;
 
         public WaveFormat WaveFormat { get; set; }
 
@@ -21,6 +22,7 @@ namespace NAudio.Wave
 
         public void StartRecording()
         {
+            this.recorded = DateTime.Now;
             this.timer.Start();
         }
 
@@ -30,11 +32,15 @@ namespace NAudio.Wave
         }
 
         /// <summary>
-        /// Raised on the form's thread with 100 ms of silence in the format set.
+        /// Raised on the form's thread about every 100 ms with the silence recorded since the last
+        /// tick, in the format set.
         /// </summary>
         private void TimerTick(object sender, EventArgs e)
         {
-            byte[] buffer = new byte[this.WaveFormat.AverageBytesPerSecond / 10];
+            int bytes = (int)((DateTime.Now - this.recorded).TotalSeconds * this.WaveFormat.AverageBytesPerSecond);
+            bytes -= bytes % this.WaveFormat.BlockAlign;
+            this.recorded = this.recorded.AddSeconds((double)bytes / this.WaveFormat.AverageBytesPerSecond);
+            byte[] buffer = new byte[bytes];
             if (this.WaveFormat.BitsPerSample == 8)
             {
                 // 8-bit PCM is unsigned: silence is the middle value.

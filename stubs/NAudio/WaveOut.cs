@@ -15,7 +15,8 @@ namespace NAudio.Wave
 
         private readonly Timer timer = new Timer();
         private ISampleProvider samples;
-        private float[] buffer;
+        private float[] buffer = new float[0];
+        private DateTime played;
 
         public event EventHandler<StoppedEventArgs> PlaybackStopped;
 
@@ -28,11 +29,11 @@ namespace NAudio.Wave
         public void Init(IWaveProvider waveProvider)
         {
             this.samples = waveProvider.ToSampleProvider();
-            this.buffer = new float[this.samples.WaveFormat.SampleRate * this.samples.WaveFormat.Channels / 10];
         }
 
         public void Play()
         {
+            this.played = DateTime.Now;
             this.timer.Start();
         }
 
@@ -43,11 +44,18 @@ namespace NAudio.Wave
         }
 
         /// <summary>
-        /// Plays 100 ms a tick; PlaybackStopped is raised when the data ends.
+        /// Plays what is due since the last tick; PlaybackStopped is raised when the data ends.
         /// </summary>
         private void TimerTick(object sender, EventArgs e)
         {
-            int read = this.samples.Read(this.buffer, 0, this.buffer.Length);
+            WaveFormat format = this.samples.WaveFormat;
+            int count = (int)((DateTime.Now - this.played).TotalSeconds * format.SampleRate) * format.Channels;
+            this.played = this.played.AddSeconds((double)count / format.Channels / format.SampleRate);
+            if (this.buffer.Length < count)
+            {
+                this.buffer = new float[count];
+            }
+            int read = this.samples.Read(this.buffer, 0, count);
             float peak = 0;
             for (int i = 0; i < read; i++)
             {
