@@ -3,6 +3,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -30,7 +31,7 @@ namespace PRS.Tests
                 System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 100 };
                 closer.Tick += (s, e) =>
                 {
-                    foreach (Form form in new List<Form>(Application.OpenForms.Cast()))
+                    foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
                     {
                         if (form.Modal)
                         {
@@ -85,14 +86,6 @@ namespace PRS.Tests
                 Assert.True(DateTime.Now < end, "timed out");
                 Application.DoEvents();
                 Thread.Sleep(10);
-            }
-        }
-
-        static IEnumerable<Form> Cast(this FormCollection forms)
-        {
-            foreach (Form form in forms)
-            {
-                yield return form;
             }
         }
 
