@@ -592,6 +592,7 @@ namespace PRS
 						case ERROR:
 							this.Invoke(new Func<String,Boolean>(RecordLabelSet),"Speicher ist voll, Übertragung abgebrochen!");
 							backgroundWorker.CancelAsync();
+							fileTransfer.lBytesTotal = 0;
 							e.Result = fileTransfer;	
 							return;
 						
@@ -600,6 +601,7 @@ namespace PRS
 							if(bTransmissionActive == true)
 							{
 								this.Invoke(new Func<String,Boolean>(RecordLabelSet),"TIMEOUT");
+								fileTransfer.lBytesTotal = 0;
 								e.Result = fileTransfer;
 								return;
 							}
@@ -644,17 +646,15 @@ namespace PRS
 			// errors.
 			FileTransfer fileTransfer = e.Result as FileTransfer;
 			
+			if(this.wfreader != null)
+			{
+				this.wfreader.Close();
+				this.wfreader.Dispose();
+				this.wfreader = null;
+			}
+
 			if(e.Cancelled)
 			{
-				// Only this branch closes wfreader. The other outcomes leave it to be replaced by
-				// the next transfer.
-				if(this.wfreader != null)
-				{
-					this.wfreader.Close();
-					this.wfreader.Dispose();
-					this.wfreader = null;
-				}
-
 				this.btnAnsageUpload.Enabled = true;
                 this.btnAufbauUpload.Enabled = true;
                 this.btnStoerungUpload.Enabled = true;
@@ -668,7 +668,8 @@ namespace PRS
 				}
 				else
 				{
-					// A byte count of 0 means sync never succeeded or the file held no audio data.
+					// A byte count of 0 means sync never succeeded, the file held no audio data, or the
+					// device refused the data or stopped answering.
 					if(fileTransfer.lBytesTotal > 0)
 					{
 						this.Invoke(new Func<String,Boolean>(RecordLabelSet),"OK");
@@ -828,10 +829,6 @@ namespace PRS
 			}	
 			else
 			{
-				this.bAnsageAufbauAufnahme = true;
-
-				btnAufbauWiedergabe.Enabled = false;
-				
 				this.waveInStream = new WaveIn();
 				this.waveInStream.WaveFormat = new WaveFormat(8000, 8, 1);
 				
@@ -849,8 +846,8 @@ namespace PRS
 
 				try
 				{
-					// If the file cannot be created, the message is shown and the method returns.
-					// The flag stays set and the playback button stays disabled.
+					// If the file cannot be created, the message is shown and the method returns
+					// before the flag is set, so the next click tries again.
 					this.writer = new WaveFileWriter(tbAnsageAufbau.Text, this.waveInStream.WaveFormat);
 				}
                 catch
@@ -858,6 +855,9 @@ namespace PRS
 					MessageBox.Show("Die Datei " + tbAnsageAufbau.Text + " konnte nicht geöffnet werden!", "Fehler bei der Aufnahme", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 					return;
 				}
+				this.bAnsageAufbauAufnahme = true;
+
+				btnAufbauWiedergabe.Enabled = false;
 				this.waveInStream.DataAvailable += new EventHandler<WaveInEventArgs>(waveInStream_DataAvailable);				
 				this.waveInStream.StartRecording();
 				
@@ -901,6 +901,16 @@ namespace PRS
 			}
 			else
 			{
+				// The file is opened first: if it cannot be, the form stays as it was.
+				try
+                {
+				  this.reader = new AudioFileReader(tbAnsageAufbau.Text);
+                }
+                catch
+				{
+					MessageBox.Show("Die Datei " + tbAnsageAufbau.Text + " konnte nicht wiedergegeben werden!", "Fehler bei der Wiedergabe", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+					return;
+				}
 				this.bAnsageAufbauWiedergabe = true;
 				pbVUMeterV.Visible = true;
 				
@@ -913,17 +923,6 @@ namespace PRS
 			
 				
 				this.waveOutStream = new WaveOut();
-				// If the file cannot be opened, the method returns with the flag set and the other
-				// buttons still locked. The next click then takes the stop path.
-				try
-                {
-				  this.reader = new AudioFileReader(tbAnsageAufbau.Text);
-                }
-                catch
-				{
-					MessageBox.Show("Die Datei " + tbAnsageAufbau.Text + " konnte nicht wiedergegeben werden!", "Fehler bei der Wiedergabe", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-					return;
-				}
 				this.waveOutStream.PlaybackStopped += new EventHandler<StoppedEventArgs>(waveOutStream_PlaybackStopped);
 				this.waveOutStream.Init(this.reader);
 				this.waveOutStream.Play();
@@ -962,6 +961,15 @@ namespace PRS
 			}
 			else
 			{
+				try
+                {
+				  this.reader = new AudioFileReader(tbAnsageStoerung.Text);
+                }
+                catch
+				{
+					MessageBox.Show("Die Datei " + tbAnsageStoerung.Text + " konnte nicht wiedergegeben werden!", "Fehler bei der Wiedergabe", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+					return;
+				}
 				this.bAnsageStoerungWiedergabe = true;
 				pbVUMeterS.Visible = true;
 				
@@ -973,15 +981,6 @@ namespace PRS
 				btnAufbauWiedergabe.Enabled = false;
 							
 				this.waveOutStream = new WaveOut();
-				try
-                {
-				  this.reader = new AudioFileReader(tbAnsageStoerung.Text);
-                }
-                catch
-				{
-					MessageBox.Show("Die Datei " + tbAnsageStoerung.Text + " konnte nicht wiedergegeben werden!", "Fehler bei der Wiedergabe", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-					return;
-				}
 				this.waveOutStream.PlaybackStopped += new EventHandler<StoppedEventArgs>(waveOutStream_PlaybackStopped);
 				this.waveOutStream.Init(this.reader);
 				this.waveOutStream.Play();

@@ -101,13 +101,56 @@ namespace PRS.Tests
                     Ui.Get<TextBox>(form, "tbAnsageStoerung").Text = wav;
                     Ui.Get<Button>(form, "btnStoerungUpload").PerformClick();
                     Ui.PumpUntil(() => Ui.Dialogs.Count == 3, 20);
+                    Assert.Equal("Speicher ist voll, Übertragung abgebrochen!", Ui.Get<Label>(form, "lblStatus").Text);
                     form.Close();
                 });
                 System.Threading.Thread.Sleep(1500);
             }
-            // The device refuses the first chunk: the count covers only what was sent before.
-            Assert.Equal(new[] { "Es muß eine Audioaufnahme ausgewählt sein!", "Die angegebene Datei wurde nicht im Programmverzeichnis gefunden!", "Es wurden 256 Bytes erfolgreich übertragen!" }, Ui.Dialogs);
+            // The device refuses the first chunk: nothing counts as transferred.
+            Assert.Equal(new[] { "Es muß eine Audioaufnahme ausgewählt sein!", "Die angegebene Datei wurde nicht im Programmverzeichnis gefunden!", "Es konnten keine Daten übertragen werden!" }, Ui.Dialogs);
             Assert.False(File.Exists(Path.Combine(folder, "stoerung.raw")));
+        }
+
+        [Fact]
+        public void AMistakeOrAnUploadLeavesTheRecorderReadyForTheNextClick()
+        {
+            string missing = Path.Combine(Path.GetTempPath(), "fehlt", "ansage.wav");
+            string wav = MakeWav("ansage_neu.wav", 1000);
+            using (Device device = new Device("nrt", "/dev/ttyUSB30"))
+            {
+                Ui.Run(() =>
+                {
+                    RecorderForm form = new RecorderForm(device.Port);
+                    form.Show();
+                    Ui.Get<CheckBox>(form, "cbAufnahmeFreischalten").Checked = true;
+                    Ui.Get<TextBox>(form, "tbAnsageAufbau").Text = missing;
+                    Ui.Get<TextBox>(form, "tbAnsageStoerung").Text = missing;
+                    foreach (string name in new[] { "btnAufbauWiedergabe", "btnStoerungWiedergabe", "btnAufbauAufnahme" })
+                    {
+                        Ui.Get<Button>(form, name).PerformClick();
+                        Ui.Get<Button>(form, name).PerformClick();
+                        Assert.True(Ui.Get<Button>(form, "btnAnsageAufnahme").Enabled && Ui.Get<Button>(form, "btnAnsageWiedergabe").Enabled && Ui.Get<Button>(form, "btnAufbauWiedergabe").Enabled);
+                    }
+
+                    Button record = Ui.Get<Button>(form, "btnStoerungAufnahme");
+                    Ui.Get<TextBox>(form, "tbAnsageStoerung").Text = wav;
+                    Ui.Get<Button>(form, "btnStoerungUpload").PerformClick();
+                    Ui.PumpUntil(() => Ui.Dialogs.Count == 7, 20);
+                    record.PerformClick();
+                    Ui.PumpUntil(() => new FileInfo(wav).Length > 2000, 5);
+                    record.PerformClick();
+                    form.Close();
+                });
+            }
+            string playing = "Die Datei " + missing + " konnte nicht wiedergegeben werden!";
+            string recording = "Die Datei " + missing + " konnte nicht geöffnet werden!";
+            Assert.Equal(new[] { playing, playing, playing, playing, recording, recording, "Es wurden 1000 Bytes erfolgreich übertragen!" }, Ui.Dialogs);
+            using (WaveFileReader reader = new WaveFileReader(wav))
+            {
+                byte[] audio = new byte[reader.Length];
+                reader.Read(audio, 0, audio.Length);
+                Assert.True(audio.Length > 1000 && audio.All(b => b == 128));
+            }
         }
     }
 }
