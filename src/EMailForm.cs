@@ -17,6 +17,7 @@ namespace PRS
 	{
 		SerialPort port;
 		bool ReadError;
+		bool DeviceFound;
 		Konfiguration konfiguration;
 		Exception exception;
 
@@ -153,6 +154,7 @@ namespace PRS
 		{
 			if(DeviceSupported())
 			{
+				DeviceFound = true;
 				ReadExisting();
 				progressBar.Value = 0;
 
@@ -353,6 +355,7 @@ namespace PRS
 		{
 			// Close is called even when Open failed. SerialPort.Close does nothing on a port that
 			// is not open.
+			DeviceFound = false;
 			if(Open())
 			{
 				progressBar.Visible = true;
@@ -361,6 +364,11 @@ namespace PRS
 			}
 
 			port.Close();
+
+			// Nothing was read when the port did not open or no gateway answered: the fields keep
+			// what is on screen.
+			if(!DeviceFound)
+				return;
 
 			// The fields are filled only after a read run without errors. After an error they are
 			// cleared and the provider falls back to user-defined, so no partial set of values
@@ -376,8 +384,8 @@ namespace PRS
 				tbAPNHostname.Text = konfiguration.APNHostname;
 				tbAPNBenutzername.Text = konfiguration.APNBenutzer;
 				tbAPNPasswort.Text = konfiguration.APNPasswort;
-				// Mono's ComboBox clears the selection for an item not in the list (such as the
-				// empty provider after "no gateway"); .NET's keeps it.
+				// Mono's ComboBox clears the selection for an item not in the list (such as a
+				// provider reply that Auslesen keeps unchanged); .NET's keeps it.
 				if(cbProvider.Items.Contains(konfiguration.APNProvider))
 					cbProvider.SelectedItem = konfiguration.APNProvider;
 			}

@@ -56,6 +56,7 @@ namespace PRS
         {
             InfoForm inf = new InfoForm();
             inf.ShowDialog();
+            inf.Dispose();
         }
 
         private void ProgrammBeendenToolStripMenuItemClick(object sender, EventArgs e)
@@ -69,6 +70,7 @@ namespace PRS
             {
                 XmodemForm xmodemForm = new XmodemForm(cbComPorts.SelectedItem.ToString());
                 xmodemForm.ShowDialog();
+                xmodemForm.Dispose();
             }
         }
 
@@ -78,6 +80,7 @@ namespace PRS
             {
                 TerminalForm terminalForm = new TerminalForm(cbComPorts.SelectedItem.ToString(), logEnable);
                 terminalForm.ShowDialog();
+                terminalForm.Dispose();
             }
         }
 
@@ -87,6 +90,7 @@ namespace PRS
             {
                 EMailForm eMailForm = new EMailForm(this.cbComPorts.SelectedItem.ToString());
                 eMailForm.ShowDialog();
+                eMailForm.Dispose();
             }
         }
 
@@ -159,6 +163,7 @@ namespace PRS
             {
                 RecorderForm recForm = new RecorderForm(cbComPorts.SelectedItem.ToString());
                 recForm.ShowDialog();
+                recForm.Dispose();
             }
         }
 

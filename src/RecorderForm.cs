@@ -175,6 +175,10 @@ namespace PRS
 				this.bAnsageAufnahme = false;
 				
 				btnAnsageWiedergabe.Enabled = true;
+				btnAufbauWiedergabe.Enabled = true;
+				btnStoerungWiedergabe.Enabled = true;
+				// The other recording buttons come back only while recording is unlocked.
+				CbAufnahmeFreischaltenCheckStateChanged(sender, e);
 				
 				// Recording is stopped before the writer is closed, so no buffer is written to a
 				// closed writer.
@@ -194,7 +198,12 @@ namespace PRS
 			{
 				this.bAnsageAufnahme = true;
 
+				// One recording at a time: the others share the capture device and the writer.
 				btnAnsageWiedergabe.Enabled = false;
+				btnAufbauWiedergabe.Enabled = false;
+				btnStoerungWiedergabe.Enabled = false;
+				btnAufbauAufnahme.Enabled = false;
+				btnStoerungAufnahme.Enabled = false;
 				
 				this.waveInStream = new WaveIn();
 				// Recording format is 8000 Hz, 8 bit, mono.
@@ -495,7 +504,7 @@ namespace PRS
                         break;
             }
             
-            // The loop ends only by returning, either on a final reply or on cancellation.
+            // The loop ends only by returning: on a final reply, an error or cancellation.
             while(true)
 			{
 				// Überprüfen, ob BackgroundProzess abgebrochen werden soll
@@ -623,8 +632,11 @@ namespace PRS
 				}
 				catch(Exception ex)
 				{
-					// The error is shown and the loop keeps going, so the next pass retries.
+					// The error is shown and the transfer ends with no bytes counted.
 					MessageBox.Show(ex.ToString(),"Ausnahmefehler");
+					fileTransfer.lBytesTotal = 0;
+					e.Result = fileTransfer;
+					return;
 				}
 			}			
 		}
@@ -642,10 +654,6 @@ namespace PRS
 		//
 		void BackgroundWorkerRunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
 		{
-			// Result is set on every return path in DoWork except cancellation and unhandled
-			// errors.
-			FileTransfer fileTransfer = e.Result as FileTransfer;
-			
 			if(this.wfreader != null)
 			{
 				this.wfreader.Close();
@@ -668,6 +676,9 @@ namespace PRS
 				}
 				else
 				{
+					// Result is set on every return path in DoWork; after cancellation or an
+					// unhandled error, reading it throws, so it is read only here.
+					FileTransfer fileTransfer = e.Result as FileTransfer;
 					// A byte count of 0 means sync never succeeded, the file held no audio data, or the
 					// device refused the data or stopped answering.
 					if(fileTransfer.lBytesTotal > 0)
@@ -730,6 +741,9 @@ namespace PRS
 				this.bAnsageStoerungAufnahme = false;
 				
 				btnStoerungWiedergabe.Enabled = true;
+				btnAnsageWiedergabe.Enabled = true;
+				btnAufbauWiedergabe.Enabled = true;
+				CbAufnahmeFreischaltenCheckStateChanged(sender, e);
 				
 				this.waveInStream.StopRecording();
 				this.waveInStream.Dispose();
@@ -748,6 +762,10 @@ namespace PRS
 				this.bAnsageStoerungAufnahme = true;
 
 				btnStoerungWiedergabe.Enabled = false;
+				btnAnsageWiedergabe.Enabled = false;
+				btnAufbauWiedergabe.Enabled = false;
+				btnAnsageAufnahme.Enabled = false;
+				btnAufbauAufnahme.Enabled = false;
 				
 				this.waveInStream = new WaveIn();
 				this.waveInStream.WaveFormat = new WaveFormat(8000, 8, 1);
@@ -814,6 +832,9 @@ namespace PRS
 				this.bAnsageAufbauAufnahme = false;
 				
 				btnAufbauWiedergabe.Enabled = true;
+				btnAnsageWiedergabe.Enabled = true;
+				btnStoerungWiedergabe.Enabled = true;
+				CbAufnahmeFreischaltenCheckStateChanged(sender, e);
 				
 				this.waveInStream.StopRecording();
 				this.waveInStream.Dispose();
@@ -853,11 +874,17 @@ namespace PRS
                 catch
             	{
 					MessageBox.Show("Die Datei " + tbAnsageAufbau.Text + " konnte nicht geöffnet werden!", "Fehler bei der Aufnahme", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+					this.waveInStream.Dispose();
+					this.waveInStream = null;
 					return;
 				}
 				this.bAnsageAufbauAufnahme = true;
 
 				btnAufbauWiedergabe.Enabled = false;
+				btnAnsageWiedergabe.Enabled = false;
+				btnStoerungWiedergabe.Enabled = false;
+				btnAnsageAufnahme.Enabled = false;
+				btnStoerungAufnahme.Enabled = false;
 				this.waveInStream.DataAvailable += new EventHandler<WaveInEventArgs>(waveInStream_DataAvailable);				
 				this.waveInStream.StartRecording();
 				

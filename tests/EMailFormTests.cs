@@ -45,7 +45,7 @@ namespace PRS.Tests
         }
 
         [Fact]
-        public void NoGatewayIsReportedAndTheProviderStays()
+        public void NoGatewayIsReportedAndTheFieldsStay()
         {
             using (Device device = new Device("prg", "/dev/ttyUSB22"))
             {
@@ -53,7 +53,9 @@ namespace PRS.Tests
                 {
                     EMailForm form = new EMailForm(device.Port);
                     form.Show();
+                    Ui.Get<TextBox>(form, "tbEMailAdresse").Text = "technik@example.de";
                     Ui.Get<Button>(form, "btnAuslesen").PerformClick();
+                    Assert.Equal("technik@example.de", Ui.Get<TextBox>(form, "tbEMailAdresse").Text);
                     Assert.Equal("Benutzerdefiniert", Ui.Get<ComboBox>(form, "cbProvider").SelectedItem);
                     form.Close();
                 });

@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -65,7 +66,9 @@ namespace PRS.Tests
                     record.PerformClick();
                     Assert.Equal("00:05", record.Text);
                     Assert.False(play.Enabled);
+                    Assert.False(Ui.Get<Button>(form, "btnAnsageAufnahme").Enabled || Ui.Get<Button>(form, "btnStoerungAufnahme").Enabled);
                     Ui.PumpUntil(() => record.Text == "Aufnahme", 10);
+                    Assert.True(Ui.Get<Button>(form, "btnAnsageAufnahme").Enabled && Ui.Get<Button>(form, "btnStoerungAufnahme").Enabled);
 
                     play.PerformClick();
                     Assert.Equal("Stopp", play.Text);
@@ -109,6 +112,38 @@ namespace PRS.Tests
             // The device refuses the first chunk: nothing counts as transferred.
             Assert.Equal(new[] { "Es muß eine Audioaufnahme ausgewählt sein!", "Die angegebene Datei wurde nicht im Programmverzeichnis gefunden!", "Es konnten keine Daten übertragen werden!" }, Ui.Dialogs);
             Assert.False(File.Exists(Path.Combine(folder, "stoerung.raw")));
+        }
+
+        [Fact]
+        public void ALostPortEndsTheUploadWithAMessage()
+        {
+            string wav = MakeWav("ansage_gross.wav", 1 << 20);
+            using (Device device = new Device("nrt", "/dev/ttyUSB31"))
+            using (Device unplugged = new Device("nrt", "/dev/ttyUSB32"))
+            {
+                Ui.Run(() =>
+                {
+                    // The form is closed during the upload, which closes its port.
+                    RecorderForm form = new RecorderForm(device.Port);
+                    form.Show();
+                    Ui.Get<TextBox>(form, "tbAnsageIdentifikation").Text = wav;
+                    Ui.Get<Button>(form, "btnAnsageUpload").PerformClick();
+                    Ui.PumpUntil(() => Ui.Get<Label>(form, "lblStatus").Text.Contains(" von "), 10);
+                    form.Close();
+                    Ui.PumpUntil(() => !Ui.Get<BackgroundWorker>(form, "backgroundWorker").IsBusy && Ui.Dialogs.Count == 2, 10);
+                    Assert.StartsWith("System.", Ui.Dialogs[0]);
+                    Assert.Equal("Es konnten keine Daten übertragen werden!", Ui.Dialogs[1]);
+
+                    // The device is gone before the upload's first command.
+                    RecorderForm again = new RecorderForm(unplugged.Port);
+                    again.Show();
+                    unplugged.Dispose();
+                    Ui.Get<Button>(again, "btnAnsageUpload").PerformClick();
+                    Ui.PumpUntil(() => Ui.Get<Button>(again, "btnAnsageUpload").Enabled, 10);
+                    Assert.StartsWith("Error: ", Ui.Dialogs[2]);
+                    again.Close();
+                });
+            }
         }
 
         [Fact]
