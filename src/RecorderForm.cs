@@ -198,7 +198,8 @@ namespace PRS
 			{
 				this.bAnsageAufnahme = true;
 
-				// One recording at a time: the others share the capture device and the writer.
+				// While recording, playback and the other recordings (they share the capture device
+				// and the writer) stay off.
 				btnAnsageWiedergabe.Enabled = false;
 				btnAufbauWiedergabe.Enabled = false;
 				btnStoerungWiedergabe.Enabled = false;
