@@ -160,7 +160,7 @@ namespace PRS
             this.label4.Size = new System.Drawing.Size(100, 23);
             this.label4.TabIndex = 4;
             this.label4.Text = "Passwort:";
-			this.label4.DoubleClick += new System.EventHandler(this.Label4Click);
+			this.label4.DoubleClick += new System.EventHandler(this.Label4DoubleClick);
             // 
             // tbSMTPBenutzer
             // 
@@ -259,7 +259,7 @@ namespace PRS
             this.label7.Size = new System.Drawing.Size(100, 23);
             this.label7.TabIndex = 4;
             this.label7.Text = "Passwort:";
-			this.label7.DoubleClick += new System.EventHandler(this.Label7Click);
+			this.label7.DoubleClick += new System.EventHandler(this.Label7DoubleClick);
             // 
             // tbAPNBenutzername
             // 

@@ -505,10 +505,9 @@ namespace PRS
         }
 
         /// <summary>
-        /// This is wired to label7's DoubleClick event, not Click. Each double-click toggles
-        /// masking of the APN password.
+        /// Each double-click on label7 toggles masking of the APN password.
         /// </summary>
-        void Label7Click(object sender, EventArgs e)
+        void Label7DoubleClick(object sender, EventArgs e)
         {
             if (tbAPNPasswort.UseSystemPasswordChar)
                 tbAPNPasswort.UseSystemPasswordChar = false;
@@ -518,10 +517,9 @@ namespace PRS
         }
 
         /// <summary>
-        /// This is wired to label4's DoubleClick event. Each double-click toggles masking of the
-        /// SMTP password.
+        /// Each double-click on label4 toggles masking of the SMTP password.
         /// </summary>
-        void Label4Click(object sender, EventArgs e)
+        void Label4DoubleClick(object sender, EventArgs e)
         {
             if (tbSMTPPasswort.UseSystemPasswordChar)
                 tbSMTPPasswort.UseSystemPasswordChar = false;
