@@ -178,7 +178,7 @@ namespace PRS
 				btnAufbauWiedergabe.Enabled = true;
 				btnStoerungWiedergabe.Enabled = true;
 				// The other recording buttons come back only while recording is unlocked.
-				CbAufnahmeFreischaltenCheckStateChanged(sender, e);
+				CbAufnahmeFreischaltenCheckedChanged(sender, e);
 				
 				// Recording is stopped before the writer is closed, so no buffer is written to a
 				// closed writer.
@@ -744,7 +744,7 @@ namespace PRS
 				btnStoerungWiedergabe.Enabled = true;
 				btnAnsageWiedergabe.Enabled = true;
 				btnAufbauWiedergabe.Enabled = true;
-				CbAufnahmeFreischaltenCheckStateChanged(sender, e);
+				CbAufnahmeFreischaltenCheckedChanged(sender, e);
 				
 				this.waveInStream.StopRecording();
 				this.waveInStream.Dispose();
@@ -835,7 +835,7 @@ namespace PRS
 				btnAufbauWiedergabe.Enabled = true;
 				btnAnsageWiedergabe.Enabled = true;
 				btnStoerungWiedergabe.Enabled = true;
-				CbAufnahmeFreischaltenCheckStateChanged(sender, e);
+				CbAufnahmeFreischaltenCheckedChanged(sender, e);
 				
 				this.waveInStream.StopRecording();
 				this.waveInStream.Dispose();
@@ -1081,7 +1081,7 @@ namespace PRS
         }
         
         // Aufnahmefunktion schützen
-		void CbAufnahmeFreischaltenCheckStateChanged(object sender, EventArgs e)
+		void CbAufnahmeFreischaltenCheckedChanged(object sender, EventArgs e)
 		{
 			
 			if (cbAufnahmeFreischalten.Checked == true)
@@ -1517,7 +1517,7 @@ namespace PRS
 			this.cbAufnahmeFreischalten.TabIndex = 0;
 			this.cbAufnahmeFreischalten.Text = "Aufnahmefunktion freischalten";
 			this.cbAufnahmeFreischalten.UseVisualStyleBackColor = true;
-			this.cbAufnahmeFreischalten.CheckedChanged += new System.EventHandler(this.CbAufnahmeFreischaltenCheckStateChanged);
+			this.cbAufnahmeFreischalten.CheckedChanged += new System.EventHandler(this.CbAufnahmeFreischaltenCheckedChanged);
 			// 
 			// timerVUMeter
 			// 
