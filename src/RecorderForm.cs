@@ -1111,7 +1111,7 @@ namespace PRS
 			
 			defaultDevice = enumerator.GetDefaultAudioEndpoint(DataFlow.Render, Role.Console);
 			// For example, a peak of 0.42 gives 42.
-			fPeak = (float)defaultDevice.AudioMeterInformation.MasterPeakValue * 100;
+			fPeak = defaultDevice.AudioMeterInformation.MasterPeakValue * 100;
 			
 			iPeak = (int)fPeak;
 			this.pbVUMeterI.Value = iPeak;
